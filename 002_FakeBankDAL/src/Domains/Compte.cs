@@ -17,6 +17,15 @@ namespace FakeBank_DAL.Domains
         /// a proxy.
         /// </summary>
         public virtual List<Transaction> Transactions { get; set; }
+
+        /// <summary>
+        /// Id, number and balance, which the derived accounts extend; touches no navigation property,
+        /// since the context is disposed by the time a row is printed.
+        /// </summary>
+        public override string ToString()
+        {
+            return "CompteId=" + CompteId + ", Numero=" + Numero + ", Solde=" + Solde;
+        }
     }
 
     /// <summary>
@@ -26,12 +35,20 @@ namespace FakeBank_DAL.Domains
     public class CompteEpargne : Compte
     {
         public string TypeEpargne { get; set; }
-        
+
+        public override string ToString()
+        {
+            return "CompteEpargne : " + base.ToString() + ", TypeEpargne=" + TypeEpargne;
+        }
     }
 
     public class CompteCheque : Compte
     {
         public decimal ValeurDeLaFacilité { get; set; }
-        
+
+        public override string ToString()
+        {
+            return "CompteCheque : " + base.ToString() + ", ValeurDeLaFacilité=" + ValeurDeLaFacilité;
+        }
     }
 }

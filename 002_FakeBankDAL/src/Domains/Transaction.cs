@@ -26,5 +26,10 @@ namespace FakeBank_DAL.Domains
             if (this.Comptes.Count < 2)
                 this.Comptes.Add(cmp);
         }
+
+        public override string ToString()
+        {
+            return "Transaction : TransactionId=" + TransactionId + ", Montant=" + Montant + ", Sens=" + Sens + ", DateTransaction=" + DateTransaction;
+        }
     }
 }
